@@ -1,0 +1,36 @@
+using System;
+using Newtonsoft.Json;
+using System.Net;
+
+namespace Norlator.Core
+{
+	public static class ExtensionMethods
+	{
+		public static string ToJson(this Object obj)
+		{
+			return JsonConvert.SerializeObject(obj);
+		}
+
+		public static T FromJson<T>(this string jsonData) 
+		{
+			return JsonConvert.DeserializeObject<T>(jsonData);
+		}
+
+
+		public static string UriIP(string url)
+		{
+			try {
+				return Convert.ToString(Dns.GetHostAddresses(new Uri(url).Host.ToLower())[0]);
+			} catch { 
+			}
+		
+		    return String.Empty;
+		}
+
+		public static string GetLocalIPAddress()
+		{
+			return "10.0.100.4";
+
+		}
+	}
+}
