@@ -25,6 +25,7 @@ namespace Norlator.Core
 
 		{
 			try {
+				CreateTable();
 				using (SqliteConnection db = GetConnection()) 
 				{
 					db.Open();
