@@ -1,6 +1,8 @@
 using System;
 using Newtonsoft.Json;
 using System.Net;
+using System.Net.NetworkInformation;
+using System.Net.Sockets;
 
 namespace Norlator.Core
 {
@@ -29,8 +31,15 @@ namespace Norlator.Core
 
 		public static string GetLocalIPAddress()
 		{
-			return "10.0.100.4";
+			try {
+				foreach (var nic in NetworkInterface.GetAllNetworkInterfaces())
+					foreach (var address in nic.GetIPProperties().UnicastAddresses)
+						if (address.Address.AddressFamily == AddressFamily.InterNetwork && !IPAddress.IsLoopback(address.Address))
+							return Convert.ToString(address.Address);
+			} catch {
+			}
 
+			return String.Empty;
 		}
 	}
 }
