@@ -20,7 +20,7 @@ namespace Norlator.Stubs
 		readonly string[][] accounts;
 		// authkey -> customer id, for every login that this server issued
 		readonly Dictionary<string, string> logins = new Dictionary<string, string>();
-		// customer id -> url, url_ip and ip of every screen cap it has sent
+		// customer id -> url, url_ip, ip, operating system version and html of every screen cap it has sent
 		readonly Dictionary<string, List<string[]>> sent = new Dictionary<string, List<string[]>>();
 
 		#endregion
