@@ -61,7 +61,7 @@ namespace Norlator.Core
 			if (!string.IsNullOrEmpty(postdata))
 			{
 
-				var data = Encoding.ASCII.GetBytes(postdata);
+				var data = Encoding.UTF8.GetBytes(postdata);
 				request.ContentLength = data.Length;
 
 				//get the http request and write to it

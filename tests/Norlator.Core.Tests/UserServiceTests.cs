@@ -29,6 +29,7 @@ namespace Norlator.Core.Tests
 			var user = await UserService.Login(new RequestUser { User = "ann", Pass = "pw1" });
 			Assert.Equal("1001", user.CustomerID);
 			Assert.NotEmpty(user.Authkey);
+			Assert.Equal("Zoë's Café", (await UserService.Login(new RequestUser { User = "zoë", Pass = "pässwörd" })).Title);
 
 			var refused = await UserService.Login(new RequestUser { User = "ann", Pass = "wrong" });
 			Assert.NotEmpty(refused.Message);
