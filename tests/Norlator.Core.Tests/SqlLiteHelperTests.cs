@@ -16,6 +16,10 @@ namespace Norlator.Core.Tests
 			Assert.Equal("ann", user.User);
 			Assert.Equal("pw1", user.Pass);
 
+			// a new login takes the place of the one remembered
+			SqlLiteHelper.RememberUser(new RequestUser { User = "bob", Pass = "pw2" });
+			Assert.Equal("bob", SqlLiteHelper.GetUser().User);
+
 			SqlLiteHelper.DeleteUser();
 			Assert.Null(SqlLiteHelper.GetUser());
 		}

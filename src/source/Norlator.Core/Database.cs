@@ -25,7 +25,7 @@ namespace Norlator.Core
 
 		{
 			try {
-				CreateTable();
+				DeleteUser();
 				using (SqliteConnection db = GetConnection()) 
 				{
 					db.Open();
