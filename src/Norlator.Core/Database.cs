@@ -39,8 +39,7 @@ namespace Norlator.Core
 
 					dbCommand.ExecuteNonQuery();
 				}
-		  } catch (Exception E) {
-			  var s =  E.Message;
+		  } catch (Exception) {
 		  }
 		}
 
